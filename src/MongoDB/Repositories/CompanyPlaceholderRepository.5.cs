@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Volo.Abp.DependencyInjection;
+using Volo.Abp.Domain.Repositories.MongoDB;
+using Volo.Abp.MongoDB;
+using ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder;
+using ZENVELIX.Common.Placeholders.Company.Domain.UnitsPlaceholder;
+using ZENVELIX.Common.Objects.Shared;
+using MongoDB.Driver;
+using MongoDB.Driver.Linq;
+
+namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
+{
+    public class CompanyPlaceholderRepository
+      : MongoDbRepository<ZWMongoDbContext, CompanyPlaceholder, Guid>,
+            ICompanyPlaceholderRepository
+    {
+        public async new Task<ICollection<IdMultiLingualNamesDict>> GetRolesAsync(Guid companyId)
+        {
+            var dbContext = await GetDbContextAsync();
+            // The tenant filter comes first, so a company id from another tenant yields an empty
+            // list rather than its roles. An unknown company id also gives an empty list.
+            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
+                 .Where(cph => cph.TenantId == CurrentTenant.Id)
+                .Where(cph => cph.Id == companyId)
+                .SelectMany(cph => cph.Roles);
+
+
+            return query.ToList();
+        }
+        /// <summary>
+        /// Returns null when the company, the tenant or the role id does not match. If role ids
+        /// repeat, the first match is returned.
+        /// </summary>
+        public async new Task<IdMultiLingualNamesDict> GetRoleAsync(Guid companyId, Guid roleId)
+        {
+            var dbContext = await GetDbContextAsync();
+
+            // Query to access the Roles collection embedded in the CompanyPlaceholder document
+            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
+                 .Where(cph => cph.TenantId == CurrentTenant.Id)
+                .Where(cph => cph.Id == companyId)
+                .SelectMany(cph => cph.Roles)
+                .Where(wl => wl.Id == roleId)
+                .FirstOrDefault();
+
+            return query;
+        }
+
+        public async new Task<ICollection<IdMultiLingualNamesDict>> GetEmployementTypesAsync(Guid companyId)
+        {
+            var dbContext = await GetDbContextAsync();
+            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
+             .Where(cph => cph.TenantId == CurrentTenant.Id)
+                .Where(cph => cph.Id == companyId)
+
+                .SelectMany(cph => cph.EmployementTypes);
+
+
+
+            return query.ToList(); ;
+        }
+
+        /// <summary>
+        /// Reads the unit type from CompanyPlaceholder documents, matched on parent company, tenant
+        /// and unit id. Returns default when nothing matches and throws if more than one document
+        /// matches.
+        /// </summary>
+        public async new Task<UnitPlaceholderType> GetUnitTypeAsync(Guid companyId, Guid unitId)
+        {
+            var dbContext = await GetDbContextAsync();
+
+            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
+                .Where(u => u.ParentCompany.Id == companyId)
+                .Where(cph => cph.TenantId == CurrentTenant.Id)
+                .Where(e => e.Id == unitId)
+                .Select(e => e.UnitType);
+
+            // Unlike the other methods, this runs asynchronously through the driver. The others
+            // call synchronous ToList or FirstOrDefault, which block the calling thread on the
+            // database round trip.
+            return await query.SingleOrDefaultAsync();
+        }
+    }
+}
