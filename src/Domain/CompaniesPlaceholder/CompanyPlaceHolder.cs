@@ -34,6 +34,7 @@ namespace ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder
         public bool SubsidiariesAllowed { get; private set; } = false;
         public bool UnitsAllowed { get; private set; } = false;
         public int AllowedUnitLevels { get; private set; }
+        public bool IsPublished { get; private set; }
         public DisplaySettingEntity DisplaySettings { get; set; }
         public LocaleSettingEntity LocaleSettings { get; set; }
         public FinYearEntity FinancialYear { get; set; }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Volo.Abp.Domain.Services;
 using ZENVELIX.Common.Objects.Company;
-using ZENVELIX.Common.Objects.DataDtoTypes;
 using ZENVELIX.Common.Objects.ProductMasters;
 using ZENVELIX.Common.Objects.Shared;
 using ZENVELIX.Common.Placeholders.Company.Domain.DataDto;

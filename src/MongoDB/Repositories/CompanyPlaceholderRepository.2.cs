@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZENVELIX.Common.Domain.Shared;
 using ZENVELIX.Common.Objects.Shared;
 using ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Domain.DepartmentsPlaceholder;

@@ -35,11 +35,5 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             // than raising an error.
             return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(wl => wl.DepartmentLead.Id == leadUserId).ToList();
         }
-        public async Task<IdMultiLingualNamesDict> GetDesignationAsync(Guid companyId, Guid designationId)
-        {
-            // Designations are flattened across all departments of the company, so the first match
-            // is returned if one id occurs in several departments.
-            return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments.SelectMany(d => d.Designations)).Where(dd => dd.Id == designationId).FirstOrDefault();
-        }
     }
 }

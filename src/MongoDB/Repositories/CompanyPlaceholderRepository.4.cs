@@ -13,8 +13,6 @@ using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Domain.Repositories.MongoDB;
 using Volo.Abp.MongoDB;
 using Volo.Abp.MultiTenancy;
-using Volo.Abp.Timing;
-using ZENVELIX.Common.Placeholders.Company.Domain.Shared.CompaniesPlaceholder;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories

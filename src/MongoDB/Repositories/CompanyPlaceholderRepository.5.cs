@@ -13,7 +13,7 @@ using MongoDB.Driver.Linq;
 
 namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 {
-    public class CompanyPlaceholderRepository
+    public partial class CompanyPlaceholderRepository
       : MongoDbRepository<ZWMongoDbContext, CompanyPlaceholder, Guid>,
             ICompanyPlaceholderRepository
     {
@@ -49,34 +49,19 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             return query;
         }
 
-        public async new Task<ICollection<IdMultiLingualNamesDict>> GetEmployementTypesAsync(Guid companyId)
-        {
-            var dbContext = await GetDbContextAsync();
-            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
-             .Where(cph => cph.TenantId == CurrentTenant.Id)
-                .Where(cph => cph.Id == companyId)
-
-                .SelectMany(cph => cph.EmployementTypes);
-
-
-
-            return query.ToList(); ;
-        }
-
         /// <summary>
-        /// Reads the unit type from CompanyPlaceholder documents, matched on parent company, tenant
-        /// and unit id. Returns default when nothing matches and throws if more than one document
-        /// matches.
+        /// Reads the unit with this id inside the company, matched on company, tenant and unit id.
+        /// Returns default when nothing matches and throws if more than one unit matches.
         /// </summary>
         public async new Task<UnitPlaceholderType> GetUnitTypeAsync(Guid companyId, Guid unitId)
         {
             var dbContext = await GetDbContextAsync();
 
             var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
-                .Where(u => u.ParentCompany.Id == companyId)
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
-                .Where(e => e.Id == unitId)
-                .Select(e => e.UnitType);
+                .Where(u => u.Id == companyId)
+                .SelectMany(cph => cph.Units)
+                .Where(e => e.Id == unitId);
 
             // Unlike the other methods, this runs asynchronously through the driver. The others
             // call synchronous ToList or FirstOrDefault, which block the calling thread on the

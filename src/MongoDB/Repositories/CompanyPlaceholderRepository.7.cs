@@ -17,15 +17,15 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
     {
         /// <summary>
         /// GetQueryableAsync applies the repository's data filters, including the current-tenant
-        /// filter, so no TenantId condition is written here. Matches on CompanyId rather than Id.
-        /// An unknown company or unit gives an empty list.
+        /// filter, so no TenantId condition is written here. An unknown company or unit gives an
+        /// empty list.
         /// </summary>
         public async Task<ICollection<DepartmentPlaceholderType>> GetUnitPlaceholderDepartmentsAsync(Guid companyId, Guid unitId)
         {
             return (await GetQueryableAsync())
-                .Where(cph => cph.CompanyId == companyId)
+                .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Units).Where(ut => ut.Id == unitId)
-                .SelectMany(ut => ut.Departments)
+                .SelectMany(ut => ut.UnitDepartments)
                 .ToList();
         }
 

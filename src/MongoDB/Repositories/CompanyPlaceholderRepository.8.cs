@@ -8,7 +8,6 @@ using Volo.Abp.Data;
 using ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder;
 using MongoDB.Driver;
 using MongoDB.Driver.Linq;
-using Volo.Abp.Guids;
 using AutoMapper;
 using ZENVELIX.Common.Objects.Shared;
 
@@ -33,18 +32,6 @@ public partial class CompanyPlaceholderRepository : MongoDbRepository<ZWMongoDbC
         return query.Where(x => x.Id == companyId)
             .SelectMany(cph => cph.WorkLocations)
             .ToList();
-    }
-    public async Task<IdMultiLingualNamesDict> GetWorkLocation(Guid companyId, Guid workLocationId)
-    {
-        var db = await GetDbContextAsync();
-        IQueryable<CompanyPlaceholder> query = db.Collection<CompanyPlaceholder>().AsQueryable();
-        query = query.Where(cph => cph.TenantId == CurrentTenant.Id);
-
-        // FirstOrDefault returns null when either the company or the work location is not found.
-        return query.Where(x => x.Id == companyId)
-            .SelectMany(cph => cph.WorkLocations)
-            .Where(wl => wl.Id == workLocationId)
-            .FirstOrDefault();
     }
 
 }

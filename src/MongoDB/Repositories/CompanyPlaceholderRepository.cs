@@ -118,10 +118,10 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             var collection = await GetCollectionAsync();
 
-            // Only the Deleted flag is written. Every other field of the passed object is ignored,
+            // Only the IsDeleted flag is written. Every other field of the passed object is ignored,
             // and an id with no match changes nothing.
             await collection.UpdateOneAsync(a => a.Id == companyPlaceholder.Id,
-                Builders<CompanyPlaceholder>.Update.Set(a => a.Deleted, companyPlaceholder.Deleted));
+                Builders<CompanyPlaceholder>.Update.Set(a => a.IsDeleted, companyPlaceholder.IsDeleted));
 
             // The re-read is filtered by the current tenant while the update above is not, so a
             // document from another tenant is updated but null is returned.
