@@ -5,6 +5,7 @@ using ZENVELIX.Common.Placeholders.Company.Application.Contracts.CompaniesPlaceh
 using ZENVELIX.Common.Placeholders.Company.Domain.DepartmentsPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Domain.UnitsPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder;
+using ZENVELIX.Common.Placeholders.Company.Domain.DataDto;
 
 namespace ZENVELIX.Common.Placeholders.Company.Application;
 
@@ -18,6 +19,10 @@ public class ApplicationAutoMapperProfile : Profile
          CreateMap<DepartmentPlaceholderType, DepartmentPlaceholderTypeDto>().ReverseMap();
 
          CreateMap<UnitPlaceholderType, UnitPlaceholderTypeDto>().ReverseMap();
+
+         // The update input's units and values feed the manager's data object.
+         CreateMap<CreateUpdateUnitPlaceholderTypeDto, UnitPlaceholderType>();
+         CreateMap<UpdateCompanyPlaceholderDto, CompanyPlaceholderDataDto>();
 
          // The create, update and read transfer objects each map to the same entity, so all three
          // flows share one storage shape.

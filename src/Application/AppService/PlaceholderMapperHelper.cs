@@ -10,7 +10,7 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService
 {
     /// <summary>
     /// Extension helpers that copy a CompanyPlaceholderDto into the create, update or data shapes
-    /// by matching property names with AutoMapper.
+    /// by matching property names with AutoMapper; the template's Id becomes their CompanyId.
     /// </summary>
     public static class PlaceholderMapperHelper
     {
@@ -20,7 +20,9 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService
             // configuration cost and is not shared with the application's registered profiles.
             var mapper = new Mapper(new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<CreateCompanyPlaceholderDto, CompanyPlaceholderDto>().ReverseMap();
+                cfg.CreateMap<UnitPlaceholderTypeDto, CreateUpdateUnitPlaceholderTypeDto>();
+                cfg.CreateMap<CreateCompanyPlaceholderDto, CompanyPlaceholderDto>().ReverseMap()
+                    .ForMember(d => d.CompanyId, o => o.MapFrom(s => s.Id));
             }));
 
             return mapper.Map<CreateCompanyPlaceholderDto>(companyPlaceholderDto);
@@ -29,7 +31,9 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService
         {
             var mapper = new Mapper(new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<UpdateCompanyPlaceholderDto, CompanyPlaceholderDto>().ReverseMap();
+                cfg.CreateMap<UnitPlaceholderTypeDto, CreateUpdateUnitPlaceholderTypeDto>();
+                cfg.CreateMap<UpdateCompanyPlaceholderDto, CompanyPlaceholderDto>().ReverseMap()
+                    .ForMember(d => d.CompanyId, o => o.MapFrom(s => s.Id));
             }));
 
             return mapper.Map<UpdateCompanyPlaceholderDto>(companyPlaceholderDto);
@@ -43,7 +47,8 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService
             {
                 cfg.CreateMap<UnitPlaceholderTypeDto, UnitPlaceholderType>().ReverseMap();
                 cfg.CreateMap<DepartmentPlaceholderTypeDto, DepartmentPlaceholderType>().ReverseMap();
-                cfg.CreateMap<CompanyPlaceholderDataDto, CompanyPlaceholderDto>().ReverseMap();
+                cfg.CreateMap<CompanyPlaceholderDataDto, CompanyPlaceholderDto>().ReverseMap()
+                    .ForMember(d => d.CompanyId, o => o.MapFrom(s => s.Id));
             }));
             
             return mapper.Map<CompanyPlaceholderDataDto>(companyPlaceholderDto);

@@ -49,9 +49,8 @@ namespace ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder
         public ICollection<Placeholders.Company.Domain.DepartmentsPlaceholder.DepartmentPlaceholderType> Departments { get; private set; } = new Collection<Placeholders.Company.Domain.DepartmentsPlaceholder.DepartmentPlaceholderType>();
         public ICollection<Placeholders.Company.Domain.UnitsPlaceholder.UnitPlaceholderType> Units { get; private set; } = new Collection<Placeholders.Company.Domain.UnitsPlaceholder.UnitPlaceholderType>();
         /// <summary>
-        /// Roles and EmployementTypes have public setters and no Add method, and
-        /// CreateAsync/UpdateCompanyPlaceholderAsync never copy them from input, so both stay empty
-        /// on those paths.
+        /// Roles and EmployementTypes have public setters and no Add method; CreateAsync and
+        /// UpdateCompanyPlaceholderAsync add the input's items to them directly.
         /// </summary>
         public ICollection<IdMultiLingualNamesDict> Roles { get; set; } = new HashSet<IdMultiLingualNamesDict>();
         public ICollection<IdMultiLingualNamesDict> EmployementTypes { get; set; } = new HashSet<IdMultiLingualNamesDict>();

@@ -53,14 +53,14 @@ namespace ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder
             input.Units?.ToList().ForEach(x => companyPlaceholder.AddUnit(x));
             input.SeparationCategoryReasons?.ToList().ForEach(x => companyPlaceholder.AddSeparationCategoryReason(x));
             input.Addresses?.ToList().ForEach(x => companyPlaceholder.AddAddress(x));
-            // Roles and EmployementTypes are never copied from input, so they are stored empty.
+            input.Roles?.ToList().ForEach(x => companyPlaceholder.Roles.Add(x));
+            input.EmployementTypes?.ToList().ForEach(x => companyPlaceholder.EmployementTypes.Add(x));
             return await _companyPlaceholderRepository.InsertAsync(companyPlaceholder);
         }
 
         /// <summary>
         /// Builds a fresh aggregate instead of loading the stored one, so the update writes only
-        /// what the DTO holds: a null collection becomes empty, and Roles and EmployementTypes
-        /// become empty.
+        /// what the DTO holds: a null collection becomes empty.
         /// </summary>
         public async Task<CompanyPlaceholder> UpdateCompanyPlaceholderAsync(CompanyPlaceholderDataDto input)
         {
@@ -77,6 +77,8 @@ namespace ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder
             input.Units?.ToList().ForEach(x => companyPlaceholder.AddUnit(x));
             input.SeparationCategoryReasons?.ToList().ForEach(x => companyPlaceholder.AddSeparationCategoryReason(x));
             input.Addresses?.ToList().ForEach(x => companyPlaceholder.AddAddress(x));
+            input.Roles?.ToList().ForEach(x => companyPlaceholder.Roles.Add(x));
+            input.EmployementTypes?.ToList().ForEach(x => companyPlaceholder.EmployementTypes.Add(x));
             return await _companyPlaceholderRepository.UpdateAsync(companyPlaceholder);
         }
 

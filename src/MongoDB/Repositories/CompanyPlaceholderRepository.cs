@@ -56,7 +56,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
         public async Task DeleteCompanyPlaceholderAsync(Guid companyId)
         {
-            await Task.Run(() => { throw new NotImplementedException(); });
+            await DeleteAsync(companyId);
         }
 
         public async Task<CompanyPlaceholder> GetCompanyPlaceholderAsync(Guid companyId)
@@ -76,9 +76,9 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             var collection = await GetCollectionAsync();
 
-            // The filter is empty, so every document in every tenant is returned, whatever its
-            // IsPublished value.
-            var filter = Builders<CompanyPlaceholder>.Filter.Empty;
+            // Only the current tenant's documents that are not yet published are returned.
+            var filter = Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.TenantId, CurrentTenant.Id)
+                & Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.IsPublished, false);
 
             var companyPlaceholder = collection.Find(filter).ToList();
 
@@ -103,8 +103,8 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             var collection = await GetCollectionAsync();
 
-            // Reads documents of every tenant, with no tenant filter.
-            var filter = Builders<CompanyPlaceholder>.Filter.Empty;
+            // Reads the current tenant's documents only.
+            var filter = Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.TenantId, CurrentTenant.Id);
 
             var companyPlaceholder = collection.Find(filter).ToList();
 

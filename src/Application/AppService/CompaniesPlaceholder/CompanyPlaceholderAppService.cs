@@ -11,6 +11,7 @@ using ZENVELIX.Common.Placeholders.Company.Application.Contracts.CompaniesPlaceh
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.DepartmentsPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.UnitsPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Domain.CompaniesPlaceholder;
+using ZENVELIX.Common.Placeholders.Company.Domain.DataDto;
 using ZENVELIX.Common.Placeholders.Company.Domain.DepartmentsPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Domain.UnitsPlaceholder;
 
@@ -118,6 +119,16 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService.CompaniesP
                 unitsModels.ForEach(x => companyPlaceholder.AddUnit(x));
             }
 
+            if (input.Roles?.Count > 0)
+            {
+                input.Roles.ToList().ForEach(x => companyPlaceholder.Roles.Add(x));
+            }
+
+            if (input.EmployementTypes?.Count > 0)
+            {
+                input.EmployementTypes.ToList().ForEach(x => companyPlaceholder.EmployementTypes.Add(x));
+            }
+
             if (input.SeparationCategoryReasons?.Count > 0)
             {
                 input.SeparationCategoryReasons.ToList().ForEach(x => companyPlaceholder.SeparationCategoryReasons.Add(x));
@@ -167,11 +178,18 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService.CompaniesP
              await _companyPlaceholderManager.UpdateAsPublished(companyId);
         }
 
+        /// <summary>
+        /// The update input carries no tenant, so the template keeps the tenant it was stored with.
+        /// </summary>
         public async Task<CompanyPlaceholderDto> UpdateAsync(UpdateCompanyPlaceholderDto input)
         {
-            
-            Console.WriteLine("lol");
-            return await System.Threading.Tasks.Task.FromResult(new CompanyPlaceholderDto());
+            var stored = await _companyPlaceholderManager.GetCompanyPlaceholderAsync(input.CompanyId);
+            var data = ObjectMapper.Map<UpdateCompanyPlaceholderDto, CompanyPlaceholderDataDto>(input);
+            data.TenantId = stored?.TenantId;
+            data.TenantName = stored?.TenantName;
+
+            var model = await _companyPlaceholderManager.UpdateCompanyPlaceholderAsync(data);
+            return ObjectMapper.Map<CompanyPlaceholder, CompanyPlaceholderDto>(model);
         }
         public async Task<ICollection<IdMultiLingualNamesDict>> GetWorkLocations(Guid companyId) 
         {
