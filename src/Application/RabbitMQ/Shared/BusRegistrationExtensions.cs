@@ -2,6 +2,8 @@ using ZENVELIX.Common.Placeholders.Company.Application.Contracts;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.CompaniesPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.Messaging;
 using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers;
+using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers.CompBenefitsSvc;
+using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers.LeaveSvc;
 using MassTransit;
 using MassTransit.Transports.Fabric;
 using Microsoft.Extensions.DependencyInjection;
@@ -70,6 +72,22 @@ public static class BusRegistrationExtensions
     {
         Check.NotNull(context, nameof(context));
         context.CommonConfigurator<CreateCompanyPlaceholderConsumer, UpdateCompanyPlaceholderConsumer>
+            (rabbitMqHost, CreateEntityName, UpdateEntityName, createServiceEndpoint, updateServiceEndpoint);
+    }
+
+    public static void RegisterLeaveSvcCompanyPlaceholderConsumerBus(this ServiceConfigurationContext context,
+        string rabbitMqHost, string createServiceEndpoint, string updateServiceEndpoint)
+    {
+        Check.NotNull(context, nameof(context));
+        context.CommonConfigurator<LeaveSvcCreateCompanyPlaceholderConsumer, LeaveSvcUpdateCompanyPlaceholderConsumer>
+            (rabbitMqHost, CreateEntityName, UpdateEntityName, createServiceEndpoint, updateServiceEndpoint);
+    }
+
+    public static void RegisterCompBenefitsSvcCompanyPlaceholderConsumerBus(this ServiceConfigurationContext context,
+        string rabbitMqHost, string createServiceEndpoint, string updateServiceEndpoint)
+    {
+        Check.NotNull(context, nameof(context));
+        context.CommonConfigurator<CompBenefitsSvcCreateCompanyPlaceholderConsumer, CompBenefitsSvcUpdateCompanyPlaceholderConsumer>
             (rabbitMqHost, CreateEntityName, UpdateEntityName, createServiceEndpoint, updateServiceEndpoint);
     }
 
