@@ -22,12 +22,14 @@ public static class TestApplication
         return server;
     });
 
+    public static string NewDatabase() => $"mongodb://127.0.0.1:{Mongo.Value.Port}/T{Guid.NewGuid():N}";
+
     public static async Task<IAbpApplicationWithInternalServiceProvider> StartAsync<TModule>(
         Dictionary<string, string> settings = null) where TModule : IAbpModule
     {
         var values = new Dictionary<string, string>
         {
-            ["ConnectionStrings:ZWPLMongoDb"] = $"mongodb://127.0.0.1:{Mongo.Value.Port}/T{Guid.NewGuid():N}",
+            ["ConnectionStrings:ZWPLMongoDb"] = NewDatabase(),
             ["Abp:Telemetry:IsEnabled"] = "false",
             ["RabbitMq:Host"] = "rabbitmq://localhost"
         };
