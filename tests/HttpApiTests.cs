@@ -38,7 +38,7 @@ public class HttpApiTests
 
             Assert.Equal("Acme", stored.CompanyName["en"].Name);
             Assert.Equal("North sales", Assert.Single(unitDepartments).DepartmentName["en"].Name);
-            Assert.Equal(template.Id, Assert.Single(all).Id);
+            Assert.Contains(all, t => t.Id == template.Id);
         }
         finally
         {

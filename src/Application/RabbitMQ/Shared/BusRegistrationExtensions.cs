@@ -15,7 +15,7 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Shared;
 public static class BusRegistrationExtensions
 {
     /// <summary>
-    /// This host is never used here; both registration methods take the host as a parameter
+    /// This host is never used here; every registration method takes the host as a parameter
     /// instead.
     /// </summary>
     private const string RabbitMqHost = "rabbitmq://10.1.0.4:5672";
