@@ -94,71 +94,17 @@ public class MessagingTests
         WaitForAsync(() => Task.FromResult(application.ServiceProvider.GetRequiredService<ConcurrentQueue<CompanyPlaceholderSubscribedEvent>>()
             .Any(e => e.CompanyPlaceholder.Id == template.Id)), seen => seen);
 
-    [Fact]
-    public async Task Create_and_publish_reaches_the_default_subscriber()
-    {
-        var subscriber = await StartWithBusesAsync<SubscriberTestModule>();
-        var publisher = await StartWithBusesAsync<PublisherTestModule>();
-        try
-        {
-            var template = Samples.Template();
-            await publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderPublisherAppService>().CreateCompanyPlaceholderAndPublish(template);
-
-            Assert.NotNull(await publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderAppService>().GetCompanyPlaceholderAsync(template.Id));
-            var stored = await StoredAsync(subscriber, template, "Acme");
-            Assert.Equal(2, stored?.Departments.Count);
-            Assert.True(await SubscribedAsync(subscriber, template));
-        }
-        finally
-        {
-            await StopAsync(publisher);
-            await StopAsync(subscriber);
-        }
-    }
-
-    [Fact]
-    public async Task Update_and_publish_updates_publisher_and_subscriber()
-    {
-        var subscriber = await StartWithBusesAsync<SubscriberTestModule>();
-        var publisher = await StartWithBusesAsync<PublisherTestModule>();
-        try
-        {
-            var publisherService = publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderPublisherAppService>();
-            var template = Samples.Template();
-            await publisherService.CreateCompanyPlaceholderAndPublish(template);
-            Assert.NotNull(await StoredAsync(subscriber, template, "Acme"));
-
-            template.CompanyName = Samples.Names("Acme Updated");
-            await publisherService.UpdateCompanyPlaceholderAndPublish(template);
-
-            Assert.NotNull(await StoredAsync(publisher, template, "Acme Updated"));
-            Assert.NotNull(await StoredAsync(subscriber, template, "Acme Updated"));
-        }
-        finally
-        {
-            await StopAsync(publisher);
-            await StopAsync(subscriber);
-        }
-    }
-
-    [Theory]
-    [InlineData("LeaveSvc")]
-    [InlineData("CompBenefitsSvc")]
-    public async Task Service_consumer_pairs_store_creates_and_updates(string service)
+    /// <summary>
+    /// Starts the subscriber first (a fanout exchange drops what no queue is bound to), then the
+    /// publisher, and stops both after the test.
+    /// </summary>
+    private static async Task RunAsync(string service, Func<IAbpApplicationWithInternalServiceProvider, IAbpApplicationWithInternalServiceProvider, Task> test)
     {
         var subscriber = await StartWithBusesAsync<SubscriberTestModule>(service);
         var publisher = await StartWithBusesAsync<PublisherTestModule>();
         try
         {
-            var publisherService = publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderPublisherAppService>();
-            var template = Samples.Template();
-            await publisherService.CreateCompanyPlaceholderAndPublish(template);
-            Assert.NotNull(await StoredAsync(subscriber, template, "Acme"));
-            Assert.True(await SubscribedAsync(subscriber, template));
-
-            template.CompanyName = Samples.Names("Acme Updated");
-            await publisherService.UpdateCompanyPlaceholderAndPublish(template);
-            Assert.NotNull(await StoredAsync(subscriber, template, "Acme Updated"));
+            await test(subscriber, publisher);
         }
         finally
         {
@@ -166,4 +112,48 @@ public class MessagingTests
             await StopAsync(subscriber);
         }
     }
+
+    private static ICompanyPlaceholderPublisherAppService PublisherService(IAbpApplicationWithInternalServiceProvider publisher) =>
+        publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderPublisherAppService>();
+
+    [Fact]
+    public Task Create_and_publish_reaches_the_default_subscriber() => RunAsync(null, async (subscriber, publisher) =>
+    {
+        var template = Samples.Template();
+        await PublisherService(publisher).CreateCompanyPlaceholderAndPublish(template);
+
+        Assert.NotNull(await publisher.ServiceProvider.GetRequiredService<ICompanyPlaceholderAppService>().GetCompanyPlaceholderAsync(template.Id));
+        var stored = await StoredAsync(subscriber, template, "Acme");
+        Assert.Equal(2, stored?.Departments.Count);
+        Assert.True(await SubscribedAsync(subscriber, template));
+    });
+
+    [Fact]
+    public Task Update_and_publish_updates_publisher_and_subscriber() => RunAsync(null, async (subscriber, publisher) =>
+    {
+        var template = Samples.Template();
+        await PublisherService(publisher).CreateCompanyPlaceholderAndPublish(template);
+        Assert.NotNull(await StoredAsync(subscriber, template, "Acme"));
+
+        template.CompanyName = Samples.Names("Acme Updated");
+        await PublisherService(publisher).UpdateCompanyPlaceholderAndPublish(template);
+
+        Assert.NotNull(await StoredAsync(publisher, template, "Acme Updated"));
+        Assert.NotNull(await StoredAsync(subscriber, template, "Acme Updated"));
+    });
+
+    [Theory]
+    [InlineData("LeaveSvc")]
+    [InlineData("CompBenefitsSvc")]
+    public Task Service_consumer_pairs_store_creates_and_updates(string service) => RunAsync(service, async (subscriber, publisher) =>
+    {
+        var template = Samples.Template();
+        await PublisherService(publisher).CreateCompanyPlaceholderAndPublish(template);
+        Assert.NotNull(await StoredAsync(subscriber, template, "Acme"));
+        Assert.True(await SubscribedAsync(subscriber, template));
+
+        template.CompanyName = Samples.Names("Acme Updated");
+        await PublisherService(publisher).UpdateCompanyPlaceholderAndPublish(template);
+        Assert.NotNull(await StoredAsync(subscriber, template, "Acme Updated"));
+    });
 }
