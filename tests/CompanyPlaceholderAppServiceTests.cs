@@ -6,6 +6,7 @@ using Volo.Abp;
 using Volo.Abp.Modularity;
 using Volo.Abp.MultiTenancy;
 using Xunit;
+using ZENVELIX.Common.Enums.Company;
 using ZENVELIX.Common.Placeholders.Company;
 using ZENVELIX.Common.Placeholders.Company.Application.AppService;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts;
@@ -178,7 +179,7 @@ public class CompanyPlaceholderAppServiceTests : IAsyncLifetime
     }
 
     [Fact]
-    public async Task Update_changes_the_stored_template_and_keeps_its_tenant()
+    public async Task Update_changes_the_stored_template_and_keeps_what_the_update_shape_does_not_carry()
     {
         var tenantId = Guid.NewGuid();
         var template = Samples.Template(tenantId);
@@ -194,6 +195,10 @@ public class CompanyPlaceholderAppServiceTests : IAsyncLifetime
         var stored = await _appService.GetCompanyPlaceholderAsync(template.Id);
         Assert.Equal(tenantId, stored.TenantId);
         Assert.Equal("Acme Renamed", stored.CompanyName["en"].Name);
+        Assert.Equal("ACME-01", stored.CompanyID);
+        Assert.Equal("ACME", stored.ShortCode);
+        Assert.Equal(CompanyIndustryEnum.Manufacturing, stored.CompanyIndustry);
+        Assert.Equal("1 Main St", Assert.Single(stored.Addresses).AddressLine);
         Assert.Equal("Accounts", (await _appService.GetDepartment(template.Id, template.Departments.First().Id)).DepartmentName["en"].Name);
         Assert.Equal("South", (await _appService.GetUnit(template.Id, template.Units.Single().Id)).UnitName["en"].Name);
         Assert.Equal("North sales", Assert.Single(await _appService.GetUnitDepartments(template.Id, template.Units.Single().Id)).DepartmentName["en"].Name);

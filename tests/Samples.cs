@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ZENVELIX.Common.Enums.Company;
 using ZENVELIX.Common.Objects.Company;
 using ZENVELIX.Common.Objects.ProductMasters;
 using ZENVELIX.Common.Objects.Shared;
@@ -34,6 +35,7 @@ public static class Samples
         CompanyName = Names("Acme"),
         CompanyID = "ACME-01",
         ShortCode = "ACME",
+        CompanyIndustry = CompanyIndustryEnum.Manufacturing,
         UnitsAllowed = true,
         AllowedUnitLevels = 2,
         Addresses = new HashSet<Address> { new() { AddressLine = "1 Main St", City = "Springfield" } },

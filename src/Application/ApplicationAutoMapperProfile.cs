@@ -20,9 +20,11 @@ public class ApplicationAutoMapperProfile : Profile
 
          CreateMap<UnitPlaceholderType, UnitPlaceholderTypeDto>().ReverseMap();
 
-         // The update input's units and values feed the manager's data object.
+         // The update input's units and values feed the manager's data object; its Guid CompanyId
+         // must not also fill the string CompanyID, which names match regardless of case.
          CreateMap<CreateUpdateUnitPlaceholderTypeDto, UnitPlaceholderType>();
-         CreateMap<UpdateCompanyPlaceholderDto, CompanyPlaceholderDataDto>();
+         CreateMap<UpdateCompanyPlaceholderDto, CompanyPlaceholderDataDto>()
+             .ForMember(d => d.CompanyID, o => o.Ignore());
 
          // The create, update and read transfer objects each map to the same entity, so all three
          // flows share one storage shape.

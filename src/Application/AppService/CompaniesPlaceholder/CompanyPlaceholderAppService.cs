@@ -179,7 +179,8 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService.CompaniesP
         }
 
         /// <summary>
-        /// The update input carries no tenant, so the template keeps the tenant it was stored with.
+        /// The update input carries no tenant, logo, company codes, industry, addresses or separation
+        /// reasons, so the template keeps the ones it was stored with.
         /// </summary>
         public async Task<CompanyPlaceholderDto> UpdateAsync(UpdateCompanyPlaceholderDto input)
         {
@@ -187,6 +188,13 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService.CompaniesP
             var data = ObjectMapper.Map<UpdateCompanyPlaceholderDto, CompanyPlaceholderDataDto>(input);
             data.TenantId = stored?.TenantId;
             data.TenantName = stored?.TenantName;
+            data.Logo = stored?.Logo;
+            data.CompanyID = stored?.CompanyID;
+            data.ShortCode = stored?.ShortCode;
+            data.CompanyIndustry = stored?.CompanyIndustry ?? default;
+            data.CompanyTaxID = stored?.CompanyTaxID;
+            data.Addresses = stored?.Addresses;
+            data.SeparationCategoryReasons = stored?.SeparationCategoryReasons;
 
             var model = await _companyPlaceholderManager.UpdateCompanyPlaceholderAsync(data);
             return ObjectMapper.Map<CompanyPlaceholder, CompanyPlaceholderDto>(model);
