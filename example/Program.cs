@@ -21,9 +21,10 @@ public static class Program
 {
     public static async Task Main(string[] args)
     {
-        if (args is [("publish" or "update") and var command, var file, ..])
+        // Only the settings after FILE go to the configuration: an absolute FILE would read as a key.
+        if (args is [("publish" or "update") and var command, var file, .. var settings])
         {
-            await PublishAsync(command, file, Configure(args));
+            await PublishAsync(command, file, Configure(settings));
             return;
         }
 
