@@ -4,16 +4,24 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.CompaniesPlaceholder;
 using ZENVELIX.Common.Placeholders.Company.Application.Contracts.DepartmentsPlaceholder;
+using ZENVELIX.Common.Placeholders.Company.Domain.Shared.Localization;
+using ZENVELIX.Common.Placeholders.Company.HttpApi.Controllers;
 
 namespace CompanyPlaceholderLib.Tests;
 
 public class HttpApiTests
 {
+    private class ControllerWithoutAppService : CompanyPlaceholderControllerBase<CompanyPlaceholderLibResource>
+    {
+    }
+
     [Fact]
     public async Task The_example_service_serves_a_stored_template_over_HTTP()
     {
@@ -39,6 +47,12 @@ public class HttpApiTests
             Assert.Equal("Acme", stored.CompanyName["en"].Name);
             Assert.Equal("North sales", Assert.Single(unitDepartments).DepartmentName["en"].Name);
             Assert.Contains(all, t => t.Id == template.Id);
+
+            var controller = new ControllerWithoutAppService
+            {
+                ControllerContext = new ControllerContext { HttpContext = new DefaultHttpContext { RequestServices = app.Services } }
+            };
+            Assert.Equal("Acme", (await controller.GetCompanyPlaceholderAsync(template.Id)).CompanyName["en"].Name);
         }
         finally
         {

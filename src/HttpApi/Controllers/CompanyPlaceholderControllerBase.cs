@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -13,13 +14,20 @@ namespace ZENVELIX.Common.Placeholders.Company.HttpApi.Controllers
 {
     /// <summary>
     /// T is used only as the localization resource type. No [Route] is declared here, so each
-    /// derived controller must supply the route prefix these relative templates attach to.
+    /// derived controller must supply the route prefix these relative templates attach to. A
+    /// controller built without the app service takes it from the request's services.
     /// </summary>
-    public abstract class CompanyPlaceholderControllerBase<T>(ICompanyPlaceholderAppService appSvc) : AbpControllerBase
+    public abstract class CompanyPlaceholderControllerBase<T> : AbpControllerBase
     {
-        private readonly ICompanyPlaceholderAppService _appSvc = appSvc;
+        private readonly ICompanyPlaceholderAppService _givenAppSvc;
 
-        protected CompanyPlaceholderControllerBase() : this(default) => 
+        private ICompanyPlaceholderAppService _appSvc =>
+            _givenAppSvc ?? HttpContext.RequestServices.GetRequiredService<ICompanyPlaceholderAppService>();
+
+        protected CompanyPlaceholderControllerBase(ICompanyPlaceholderAppService appSvc) : this() =>
+            _givenAppSvc = appSvc;
+
+        protected CompanyPlaceholderControllerBase() => 
             LocalizationResource = typeof(T);
 
         /// <summary>
