@@ -23,6 +23,7 @@ namespace Volo.Abp.Localization
         public Type ResourceType { get; }
         public string DefaultCultureName { get; }
         public List<Type> BaseResourceTypes { get; } = new List<Type>();
+        public List<string> VirtualJsonPaths { get; } = new List<string>();
 
         public LocalizationResource(Type resourceType, string defaultCultureName)
         {
@@ -33,6 +34,12 @@ namespace Volo.Abp.Localization
         public LocalizationResource AddBaseTypes(params Type[] types)
         {
             BaseResourceTypes.AddRange(types);
+            return this;
+        }
+
+        public LocalizationResource AddVirtualJson(string virtualPath)
+        {
+            VirtualJsonPaths.Add(virtualPath);
             return this;
         }
     }

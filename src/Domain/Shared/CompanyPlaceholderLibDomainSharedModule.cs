@@ -27,11 +27,12 @@ public class CompanyPlaceholderLibDomainSharedModule : AbpModule
 
         Configure<AbpLocalizationOptions>(options =>
         {
-            // English is the default culture; keys missing here fall back to the validation
-            // resource's texts.
+            // English is the default culture; the texts come from the embedded JSON files, and keys
+            // missing there fall back to the validation resource's texts.
             options.Resources
                 .Add<CompanyPlaceholderLibResource>("en")
-                .AddBaseTypes(typeof(AbpValidationResource));
+                .AddBaseTypes(typeof(AbpValidationResource))
+                .AddVirtualJson("/Localization/CompanyPlaceholderLib");
         });
 
 
