@@ -170,6 +170,7 @@ public class CompanyPlaceholderAppServiceTests : IAsyncLifetime
         }
 
         Assert.Null(await _appService.GetCompanyPlaceholderAsync(template.Id));
+        Assert.Empty(await _appService.GetUnPublishedPlaceholders());
         Assert.Empty(await _appService.GetDepartments(template.Id));
         Assert.Empty(await _appService.GetUnitDepartments(template.Id, template.Units.Single().Id));
         using (currentTenant.Change(Guid.NewGuid()))
