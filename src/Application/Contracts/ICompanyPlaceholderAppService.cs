@@ -59,8 +59,6 @@ public interface ICompanyPlaceholderAppService : IApplicationService
     /// </summary>
     Task<List<DepartmentPlaceholderTypeDto>> GetDepartmentsByLeadUserId(Guid companyId, Guid leadUserId);
 
-    // Ended here
-
 
     // Units under a Company related operations
 
@@ -85,6 +83,4 @@ public interface ICompanyPlaceholderAppService : IApplicationService
 
     Task<ICollection<DepartmentPlaceholderTypeDto>> GetUnitDepartments(Guid companyId, Guid unitId);
     Task<DepartmentPlaceholderTypeDto> GetUnitDepartment(Guid companyId, Guid unitId, Guid unitDepartmentId);
-
-    // Ended here
 }

@@ -49,8 +49,6 @@ public interface ICompanyPlaceholderManager
     Task<DepartmentPlaceholderType> GetDepartment(Guid companyId, Guid departmentId);
     Task<List<DepartmentPlaceholderType>> GetDepartmentsByLeadUserId(Guid companyId, Guid leadUserId);
 
-    // Ended here
-
     // Units under a Company related operations
 
     Task<ICollection<UnitPlaceholderType>> GetUnits(Guid companyId);
@@ -69,6 +67,4 @@ public interface ICompanyPlaceholderManager
 
     Task<DepartmentPlaceholderType> GetUnitDepartment(Guid companyId, Guid unitId,
         Guid unitDepartmentId);
-
-    // Ended here
 }

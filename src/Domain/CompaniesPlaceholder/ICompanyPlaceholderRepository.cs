@@ -54,8 +54,6 @@ public interface ICompanyPlaceholderRepository : IRepository<CompanyPlaceholder,
     Task<DepartmentPlaceholderType> GetDepartment(Guid companyId, Guid departmentId);
     Task<List<DepartmentPlaceholderType>> GetDepartmentsByLeadUserId(Guid companyId, Guid leadUserId);
 
-    // Ended here
-
     // Units under a Company related operations
 
     Task<ICollection<UnitPlaceholderType>> GetUnits(Guid companyId);
