@@ -12,8 +12,5 @@ public interface ICompanyPlaceholderEventPublisherAppService : IApplicationServi
 {
     // Company events
     Task PublishCreatedCompanyPlh(CreateCompanyPlaceholderEto createCompanyPlaceholderEto);
-    /// <summary>
-    /// The parameter name says create, but this method takes the update event.
-    /// </summary>
-    Task PublishUpdatedCompanyPlh(UpdateCompanyPlaceholderEto createCompanyPlaceholderEto);
+    Task PublishUpdatedCompanyPlh(UpdateCompanyPlaceholderEto updateCompanyPlaceholderEto);
 }

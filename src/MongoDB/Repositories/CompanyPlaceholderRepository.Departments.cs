@@ -26,14 +26,14 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             // Returns null when the company or department is missing; callers cannot tell which of
             // the two was absent.
-            return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(wl => wl.Id == departmentId).FirstOrDefault();
+            return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(dpt => dpt.Id == departmentId).FirstOrDefault();
         }
 
         public async Task<List<DepartmentPlaceholderType>> GetDepartmentListByLeadAsync(Guid companyId, Guid leadUserId)
         {
             // A department whose DepartmentLead is unset does not match, so it is left out rather
             // than raising an error.
-            return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(wl => wl.DepartmentLead.Id == leadUserId).ToList();
+            return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable().Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(dpt => dpt.DepartmentLead.Id == leadUserId).ToList();
         }
     }
 }

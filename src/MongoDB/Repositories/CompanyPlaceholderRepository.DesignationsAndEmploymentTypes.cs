@@ -43,7 +43,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // Returns null when the company is not found for the current tenant or has no
             // designation with this id. If ids repeat, the first match wins.
-            var wl_Designation = designations.Where(wl => wl.Id==designationId).FirstOrDefault();
+            var wl_Designation = designations.Where(dsg => dsg.Id==designationId).FirstOrDefault();
             return wl_Designation;
         }
         public async Task<ICollection<IdMultiLingualNamesDict>> GetEmployementTypesAsync(Guid companyId)
@@ -66,7 +66,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // Returns null when the company or the employment type is absent for the current
             // tenant.
-            var wl_EmployementType = employementTypes.Where(wl => wl.Id == employementTypeId).FirstOrDefault();
+            var wl_EmployementType = employementTypes.Where(et => et.Id == employementTypeId).FirstOrDefault();
             return wl_EmployementType;
         }
     }

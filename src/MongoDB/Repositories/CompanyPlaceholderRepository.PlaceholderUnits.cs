@@ -32,7 +32,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         /// <summary>
         /// Returns null when the company, unit or work location does not match.
         /// </summary>
-        public async Task<IdMultiLingualNamesDict> GetCompanyPlaceholderDepartmentNameAsync(Guid companyId, 
+        public async Task<IdMultiLingualNamesDict> GetCompanyPlaceholderUnitWorkLocationAsync(Guid companyId, 
             Guid unitId, Guid unitWorkLocationId)
         {
             // Querying the collection directly skips the repository data filters, so the tenant
@@ -57,7 +57,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         /// <summary>
         /// Gives an empty list when the company or unit does not match for this tenant.
         /// </summary>
-        public async Task<ICollection<IdMultiLingualNamesDict>> GetCompanyPlaceholderWorkLocationsAsync(Guid companyId,
+        public async Task<ICollection<IdMultiLingualNamesDict>> GetCompanyPlaceholderUnitWorkLocationsAsync(Guid companyId,
             Guid unitId)
         {
             return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable()

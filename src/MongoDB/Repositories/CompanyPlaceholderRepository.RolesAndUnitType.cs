@@ -43,7 +43,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                  .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Roles)
-                .Where(wl => wl.Id == roleId)
+                .Where(rl => rl.Id == roleId)
                 .FirstOrDefault();
 
             return query;
@@ -59,9 +59,9 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
-                .Where(u => u.Id == companyId)
+                .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Units)
-                .Where(e => e.Id == unitId);
+                .Where(ut => ut.Id == unitId);
 
             // Unlike the other methods, this runs asynchronously through the driver. The others
             // call synchronous ToList or FirstOrDefault, which block the calling thread on the

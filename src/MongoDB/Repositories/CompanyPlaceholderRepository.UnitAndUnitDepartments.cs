@@ -27,7 +27,7 @@ public partial class CompanyPlaceholderRepository : MongoDbRepository<ZWMongoDbC
         return queryable.Where(cph => cph.TenantId == CurrentTenant.Id)
                         .Where(cph => cph.Id == companyId)
                         .SelectMany(cph => cph.Units)
-                        .FirstOrDefault(wl => wl.Id == unitId);
+                        .FirstOrDefault(ut => ut.Id == unitId);
     }
 
     public async Task<DepartmentPlaceholderType> GetUnitDepartmentAsync(Guid companyId, Guid unitId, Guid unitDepartmentId)

@@ -24,7 +24,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Units)
-                .Where(wl => wl.Id == unitId);
+                .Where(ut => ut.Id == unitId);
 
             // FirstOrDefault runs synchronously inside an async method and blocks on the database;
             // it returns null when the company, the unit or the tenant match is missing.
@@ -60,7 +60,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Roles)
-                .Where(wl => wl.Id == roleId);
+                .Where(rl => rl.Id == roleId);
 
             var result = q.FirstOrDefault();
 
@@ -91,7 +91,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.EmployementTypes)
-                .Where(wl => wl.Id == employementTypeId);
+                .Where(et => et.Id == employementTypeId);
 
             var result = q.FirstOrDefault();
 

@@ -80,12 +80,12 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             var filter = Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.TenantId, CurrentTenant.Id)
                 & Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.IsPublished, false);
 
-            var companyPlaceholder = collection.Find(filter).ToList();
+            var companyPlaceholders = collection.Find(filter).ToList();
 
-            if (companyPlaceholder == null)
+            if (companyPlaceholders == null)
                 return null;
 
-            return companyPlaceholder;
+            return companyPlaceholders;
         }
 
         public async Task UpdateAsPublished(Guid companyId)
@@ -106,12 +106,12 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             // Reads the current tenant's documents only.
             var filter = Builders<CompanyPlaceholder>.Filter.Eq(cmp => cmp.TenantId, CurrentTenant.Id);
 
-            var companyPlaceholder = collection.Find(filter).ToList();
+            var companyPlaceholders = collection.Find(filter).ToList();
 
-            if (companyPlaceholder == null)
+            if (companyPlaceholders == null)
                 return null;
 
-            return companyPlaceholder;
+            return companyPlaceholders;
         }
 
         public async Task<CompanyPlaceholder> UpdateCompanyPlaceholderAsync(CompanyPlaceholder companyPlaceholder)
@@ -159,7 +159,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId).SelectMany(cph => cph.Designations)
-                .Where(wl => wl.Id == designationId).FirstOrDefault();
+                .Where(dsg => dsg.Id == designationId).FirstOrDefault();
         }
 
         public async Task<ICollection<DepartmentPlaceholderType>> GetDepartments(Guid companyId)
@@ -173,7 +173,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id)
-                .Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(wl => wl.Id == departmentId)
+                .Where(cph => cph.Id == companyId).SelectMany(cph => cph.Departments).Where(dpt => dpt.Id == departmentId)
                 .FirstOrDefault();
         }
 
@@ -181,7 +181,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             return (await GetDbContextAsync()).Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId)
-                .SelectMany(cph => cph.Departments).Where(wl => wl.DepartmentLead.Id == leadUserId).ToList();
+                .SelectMany(cph => cph.Departments).Where(dpt => dpt.DepartmentLead.Id == leadUserId).ToList();
         }
 
         public async Task<ICollection<UnitPlaceholderType>> GetUnits(Guid companyId)

@@ -125,7 +125,7 @@ public class CompanyPlaceholderDto : FullAuditedEntityDto<Guid>
 
     #endregion
 
-    #region Separaton Category reasons
+    #region Separation Category reasons
 
     /// <summary>
     /// Only the read model carries separation reasons; the create and update inputs have no such

@@ -144,7 +144,7 @@ public static class BusRegistrationExtensions
 
 
 
-    private class MyFormatter : IEntityNameFormatter
+    private class TypeNameEntityNameFormatter : IEntityNameFormatter
     {
         public string FormatEntityName<T>() => typeof(T).Name;
     }
