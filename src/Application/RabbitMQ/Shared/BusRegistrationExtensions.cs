@@ -5,7 +5,7 @@ using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers;
 using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers.CompBenefitsSvc;
 using ZENVELIX.Common.Placeholders.Company.Application.RabbitMQ.Consumers.LeaveSvc;
 using MassTransit;
-using MassTransit.Transports.Fabric;
+using RabbitMQ.Client;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
 using Volo.Abp.Modularity;
@@ -49,7 +49,7 @@ public static class BusRegistrationExtensions
                 {
                     // A fanout exchange copies each message to every bound queue, so every
                     // subscribing service gets each event.
-                    y.ExchangeType = ExchangeType.FanOut.ToString().ToLower();
+                    y.ExchangeType = ExchangeType.Fanout;
                     y.AutoDelete = false;
                     // Durable and not auto-delete keep the exchange through broker restarts and
                     // while no consumer is bound.
@@ -57,7 +57,7 @@ public static class BusRegistrationExtensions
                 });
                 cfg.Publish<IUpdateCompanyPlaceholderEto>( y =>
                 {
-                    y.ExchangeType = ExchangeType.FanOut.ToString().ToLower();
+                    y.ExchangeType = ExchangeType.Fanout;
                     y.AutoDelete = false;
                     y.Durable = true;
                 });
