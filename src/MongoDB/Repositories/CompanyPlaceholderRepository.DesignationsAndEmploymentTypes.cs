@@ -17,7 +17,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 {
-    public partial class CompanyPlaceholderRepository : MongoDbRepository<ZWMongoDbContext, Domain.CompaniesPlaceholder.CompanyPlaceholder, Guid>, ICompanyPlaceholderRepository
+    public partial class CompanyPlaceholderRepository : MongoDbRepository<ZWMongoDbContext, CompanyPlaceholder, Guid>, ICompanyPlaceholderRepository
     {
         /// <summary>
         /// Flattens the designations of the matching company into one list.
@@ -29,7 +29,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
             // The tenant filter is applied explicitly here, so a company id belonging to another
             // tenant yields an empty list rather than that company's entries. An unknown company
             // id also yields an empty list, not an error.
-            return (curDbContext.Collection<Domain.CompaniesPlaceholder.CompanyPlaceholder>().AsQueryable()
+            return (curDbContext.Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Designations).ToList());
         }
@@ -37,14 +37,13 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             var curDbContext = await GetDbContextAsync();
 
-            var designations = curDbContext.Collection<Domain.CompaniesPlaceholder.CompanyPlaceholder>().AsQueryable()
+            var designations = curDbContext.Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Designations);
 
             // Returns null when the company is not found for the current tenant or has no
             // designation with this id. If ids repeat, the first match wins.
-            var wl_Designation = designations.Where(dsg => dsg.Id==designationId).FirstOrDefault();
-            return wl_Designation;
+            return designations.Where(dsg => dsg.Id==designationId).FirstOrDefault();
         }
         public async Task<ICollection<IdMultiLingualNamesDict>> GetEmployementTypesAsync(Guid companyId)
         {
@@ -52,7 +51,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // Unlike the designations query, this awaits ToListAsync, so the database call does
             // not block the calling thread.
-            return (await curDbContext.Collection<Domain.CompaniesPlaceholder.CompanyPlaceholder>().AsQueryable()
+            return (await curDbContext.Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.EmployementTypes).ToListAsync());
         }
@@ -60,14 +59,13 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         {
             var curDbContext = await GetDbContextAsync();
 
-            var employementTypes = curDbContext.Collection<Domain.CompaniesPlaceholder.CompanyPlaceholder>().AsQueryable()
+            var employementTypes = curDbContext.Collection<CompanyPlaceholder>().AsQueryable()
                 .Where(cph => cph.TenantId == CurrentTenant.Id).Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.EmployementTypes);
 
             // Returns null when the company or the employment type is absent for the current
             // tenant.
-            var wl_EmployementType = employementTypes.Where(et => et.Id == employementTypeId).FirstOrDefault();
-            return wl_EmployementType;
+            return employementTypes.Where(et => et.Id == employementTypeId).FirstOrDefault();
         }
     }
 }

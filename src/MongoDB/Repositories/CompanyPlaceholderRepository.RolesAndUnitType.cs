@@ -17,7 +17,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
       : MongoDbRepository<ZWMongoDbContext, CompanyPlaceholder, Guid>,
             ICompanyPlaceholderRepository
     {
-        public async new Task<ICollection<IdMultiLingualNamesDict>> GetRolesAsync(Guid companyId)
+        public async Task<ICollection<IdMultiLingualNamesDict>> GetRolesAsync(Guid companyId)
         {
             var dbContext = await GetDbContextAsync();
             // The tenant filter comes first, so a company id from another tenant yields an empty
@@ -34,26 +34,24 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
         /// Returns null when the company, the tenant or the role id does not match. If role ids
         /// repeat, the first match is returned.
         /// </summary>
-        public async new Task<IdMultiLingualNamesDict> GetRoleAsync(Guid companyId, Guid roleId)
+        public async Task<IdMultiLingualNamesDict> GetRoleAsync(Guid companyId, Guid roleId)
         {
             var dbContext = await GetDbContextAsync();
 
             // Query to access the Roles collection embedded in the CompanyPlaceholder document
-            var query = dbContext.Collection<CompanyPlaceholder>().AsQueryable()
+            return dbContext.Collection<CompanyPlaceholder>().AsQueryable()
                  .Where(cph => cph.TenantId == CurrentTenant.Id)
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.Roles)
                 .Where(rl => rl.Id == roleId)
                 .FirstOrDefault();
-
-            return query;
         }
 
         /// <summary>
         /// Reads the unit with this id inside the company, matched on company, tenant and unit id.
         /// Returns default when nothing matches and throws if more than one unit matches.
         /// </summary>
-        public async new Task<UnitPlaceholderType> GetUnitTypeAsync(Guid companyId, Guid unitId)
+        public async Task<UnitPlaceholderType> GetUnitTypeAsync(Guid companyId, Guid unitId)
         {
             var dbContext = await GetDbContextAsync();
 

@@ -28,9 +28,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // FirstOrDefault runs synchronously inside an async method and blocks on the database;
             // it returns null when the company, the unit or the tenant match is missing.
-            var result = q.FirstOrDefault();
-
-            return result;
+            return q.FirstOrDefault();
 
         }
 
@@ -46,9 +44,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // ToList blocks on the database; callers cannot tell an empty roles array from an
             // unknown company.
-            var result = q.ToList();
-
-            return result;
+            return q.ToList();
 
         }
 
@@ -62,9 +58,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .SelectMany(cph => cph.Roles)
                 .Where(rl => rl.Id == roleId);
 
-            var result = q.FirstOrDefault();
-
-            return result;
+            return q.FirstOrDefault();
 
         }
 
@@ -77,9 +71,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(cph => cph.Id == companyId)
                 .SelectMany(cph => cph.EmployementTypes);
 
-            var result = q.ToList();
-
-            return result;
+            return q.ToList();
 
         }
 
@@ -93,9 +85,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .SelectMany(cph => cph.EmployementTypes)
                 .Where(et => et.Id == employementTypeId);
 
-            var result = q.FirstOrDefault();
-
-            return result;
+            return q.FirstOrDefault();
 
         }
 
@@ -111,9 +101,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(ut => ut.Id == unitId)
                 .SelectMany(ut => ut.UnitWorkLocations);
 
-            var result = q.ToList();
-
-            return result;
+            return q.ToList();
 
         }
 
@@ -131,9 +119,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .SelectMany(ut => ut.UnitWorkLocations)
                 .Where(uwl => uwl.Id == unitWorkLocationId);
 
-            var result = q.FirstOrDefault();
-
-            return result;
+            return q.FirstOrDefault();
 
         }
 
@@ -149,9 +135,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(ut => ut.Id == unitId)
                 .SelectMany(ut => ut.UnitDepartments);
 
-            var result = q.ToList();
-
-            return result;
+            return q.ToList();
 
         }
 
@@ -169,9 +153,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .SelectMany(ut => ut.UnitDepartments)
                 .Where(udt => udt.Id == unitDepartmentId);
 
-            var result = q.FirstOrDefault();
-
-            return result;
+            return q.FirstOrDefault();
 
         }
 

@@ -67,9 +67,7 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
                 .Where(cmp => cmp.Id == companyId);
 
             // Returns null when no company matches this tenant and id.
-            var companyPlaceholder = queryable.FirstOrDefault();
-
-            return companyPlaceholder;
+            return queryable.FirstOrDefault();
         }
 
         public async Task<List<CompanyPlaceholder>> GetUnPublishedPlaceholders()
@@ -125,9 +123,8 @@ namespace ZENVELIX.Common.Placeholders.Company.MongoDB.Repositories
 
             // The re-read is filtered by the current tenant while the update above is not, so a
             // document from another tenant is updated but null is returned.
-            var data = (await GetCollectionAsync()).AsQueryable().Where(cmp => cmp.TenantId == CurrentTenant.Id)
+            return (await GetCollectionAsync()).AsQueryable().Where(cmp => cmp.TenantId == CurrentTenant.Id)
                 .Where(cmp => cmp.Id == companyPlaceholder.Id).FirstOrDefault();
-            return data;
         }
 
         public async Task<ICollection<IdMultiLingualNamesDict>> GetWorkLocations(Guid companyId)

@@ -85,8 +85,7 @@ namespace ZENVELIX.Common.Placeholders.Company.Application.AppService.CompaniesP
                     x.ParentDepartment,
                     x.DepartmentLead,
                     x.IsActive, 
-                    x.MailAlias)
-                    { })); 
+                    x.MailAlias))); 
             }
 
             if (input.Units?.Count > 0)
